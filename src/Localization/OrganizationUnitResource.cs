@@ -1,0 +1,6 @@
+namespace Zalvotia.Ics.OrganizationUnit.Localization
+{
+    public class OrganizationUnitResource
+    {
+    }
+}
